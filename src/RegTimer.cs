@@ -1,0 +1,190 @@
+using System;
+using System.Collections;
+using System.Windows.Forms;
+using System.IO;
+using System.Text.RegularExpressions;
+
+namespace GarreVik
+{
+	/// <summary>
+	/// Timer to wait service to be setup.
+	/// </summary>
+	public class RegTimer : Form
+	{
+		private System.Windows.Forms.Timer timerCount;
+
+		//config parameters
+		private Hashtable htConfParams;
+		//registration infomation parameters
+		private Hashtable htRegInfo;
+		//Retry count
+		private int iRetryCnt = 0;
+		
+		//constructor
+		public RegTimer()
+		{
+			timerCount = new System.Windows.Forms.Timer();
+			timerCount.Interval = 1000;
+			timerCount.Tick += new System.EventHandler(doReg);
+
+			htConfParams = new Hashtable();
+			htRegInfo = new Hashtable();
+
+			string strTmp="";
+			string strLine="";
+
+			//check config file
+			if(!File.Exists("RegTimer"))
+			{
+				MessageBox.Show("配置文件没有找到！");
+				Application.Exit();
+				return;
+			}
+			
+			//read config file to htConfParams
+			FileStream fs;
+			fs = File.OpenRead("RegTimer");
+			StreamReader sr = new StreamReader(fs);
+			strTmp = sr.ReadLine();
+			if(strTmp.Equals("[TimerConf]"))
+			{
+				while((strLine = sr.ReadLine()) != null)
+				{
+					if(!strLine.Trim().Equals(""))
+					{
+						string[] astrTmp = strLine.Split('=');
+						htConfParams.Add(astrTmp[0], astrTmp[1]);
+					}
+				}
+			}
+			else
+			{
+				MessageBox.Show("信息文件有误！");
+				sr.Close();
+				File.Delete("RegTimer");
+				Application.Exit();
+				return;
+			}
+			sr.Close();
+
+			//check registration info file
+			if(!File.Exists(htConfParams["conf_reginfofile"].ToString()))
+			{
+				MessageBox.Show("注册信息文件没有找到！");
+				File.Delete("RegTimer");
+				Application.Exit();
+				return;
+			}
+
+			//read registration info file to htRegInfo
+			FileStream fsReg;
+			fsReg = File.OpenRead(htConfParams["conf_reginfofile"].ToString());
+			StreamReader srReg = new StreamReader(fsReg);
+			strTmp = srReg.ReadLine();
+			if(strTmp.Equals("[DomainRegInfo]"))
+			{
+				while((strLine = srReg.ReadLine()) != null)
+				{
+					if(!strLine.Trim().Equals(""))
+					{
+						string[] astrTmp = strLine.Split('=');
+						htRegInfo.Add(astrTmp[0], astrTmp[1]);
+					}
+				}
+			}
+			else
+			{
+				MessageBox.Show("信息文件有误！");
+				srReg.Close();
+				File.Delete("RegTimer");
+				Application.Exit();
+				return;
+			}
+			srReg.Close();
+		}
+
+		public void runTimer()
+		{
+			timerCount.Start();
+			
+		}
+
+		public void doReg(Object sender, EventArgs eArgs)
+		{
+			DateTime dtSubmitTime = DateTime.Parse(htConfParams["conf_submittime"].ToString());
+			if(DateTime.Now > dtSubmitTime)
+			{
+				//telephone standard format = +<country_code>.<area_code><phonenumber>
+				string strTel="+86.";
+				string strFax="+86.";
+				string strRet="10001";
+
+				string strPrv = htRegInfo["u_prv_txt"].ToString();
+				string[] strPrvs = strPrv.Split('|');
+
+				//use regular expersion to check the return messages
+				Regex reg = new Regex(@"^10000");
+
+				//entity of HTTPReq
+				string strAddr = "http://www.registrar.example/dmeregsvc/dmeregsvc.asp";
+				string strParams = "UserName=" + htConfParams["conf_username"].ToString();
+				strParams += "&UserPwd=" + htConfParams["conf_userpwd"].ToString();
+				strParams += "&d_dme=" + htConfParams["conf_domain_name"].ToString();
+				strParams += "&years=" + htConfParams["conf_years"].ToString();
+				strParams += "&d_pss=" + htConfParams["conf_mgmt_pwd"].ToString();
+				strParams += "&u_copnme_cn=" + htRegInfo["u_copnme_cn"].ToString();
+				strParams += "&u_copnme_en=" + htRegInfo["u_copnme_en"].ToString().Replace(" ", "%20");
+				strParams += "&u_surnme_cn=" + htRegInfo["u_surnme_cn"].ToString();
+				strParams += "&u_surnme=" + htRegInfo["u_surnme"].ToString();
+				strParams += "&u_nomin_cn=" + htRegInfo["u_nomin_cn"].ToString();
+				strParams += "&u_nomin=" + htRegInfo["u_nomin"].ToString();
+				strParams += "&u_prv_cn=" + strPrvs[0].Trim();
+				strParams += "&u_prv_en=" + strPrvs[1].Trim();
+				strParams += "&u_cty_cn=" + htRegInfo["u_cty_cn"].ToString();
+				strParams += "&u_cty_en=" + htRegInfo["u_cty_en"].ToString();
+				strParams += "&u_adr_cn=" + htRegInfo["u_adr_cn"].ToString();
+				strParams += "&u_adr_en=" + htRegInfo["u_adr_en"].ToString();
+				strParams += "&u_cde=" + htRegInfo["u_cde"].ToString();
+				strTel += htRegInfo["u_tel"].ToString();
+				strParams += "&u_tel=" + strTel.Replace("+", "%2B");
+				strFax += htRegInfo["u_fax"].ToString();
+				strParams += "&u_fax=" + strFax.Replace("+", "%2B");
+				strParams += "&u_eml=" + htRegInfo["u_eml"].ToString();
+
+				//post the reques
+				HTTPReq req = new HTTPReq(strAddr);
+				strRet = req.fetchHttpContent("GB2312", strParams);
+
+				//check the result
+				if(!reg.IsMatch(strRet.Trim()))
+				{
+					if(htConfParams["conf_failretry"].ToString().Equals("0") || iRetryCnt > Convert.ToInt32(htConfParams["conf_retrycount"].ToString()))
+					{
+						timerCount.Stop();
+						MessageBox.Show("注册信息提交完成，但注册失败！");
+						File.Delete("RegTimer");
+						Application.Exit();
+						return;
+					}
+					iRetryCnt++;
+					return;
+				}
+				timerCount.Stop();
+				MessageBox.Show("注册成功！");
+				File.Delete("RegTimer");
+				Application.Exit();
+			}
+		}
+
+		protected override void Dispose( bool disposing )
+		{
+			timerCount.Stop();
+			base.Dispose( disposing );
+		}
+	}
+
+	public class RunningTimer
+	{
+		public static bool boolIsTimerRunning = false;
+	}
+}
