@@ -405,6 +405,7 @@ namespace GarreVik
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "星河网络域名查询注册工具";
 			this.Activated += new System.EventHandler(this.MainForm_Activated);
+			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainForm_FormClosing);
 			this.Load += new System.EventHandler(this.MainForm_Load);
 			this.tabControl1.ResumeLayout(false);
 			this.tabDomainLookup.ResumeLayout(false);
@@ -569,6 +570,16 @@ namespace GarreVik
 		private void MainForm_Activated(object sender, System.EventArgs e)
 		{
 			this.loadDomainExtension();
+		}
+
+		// 定时注册等待时，关闭窗口只隐藏（Mono 关闭主窗口即结束程序，不经过 Dispose）
+		private void MainForm_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
+		{
+			if (RunningTimer.boolIsTimerRunning && e.CloseReason == CloseReason.UserClosing)
+			{
+				e.Cancel = true;
+				this.Hide();
+			}
 		}
 
 		private void menuItem5_Click(object sender, System.EventArgs e)
