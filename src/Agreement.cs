@@ -32,8 +32,9 @@ namespace GarreVik
 			this.txtAgreement.Name = "txtAgreement";
 			this.txtAgreement.ReadOnly = true;
 			this.txtAgreement.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
-			this.txtAgreement.Size = new System.Drawing.Size(384, 224);
+			this.txtAgreement.Size = new System.Drawing.Size(464, 224);
 			this.txtAgreement.TabIndex = 0;
+			this.txtAgreement.TabStop = false;
 			this.txtAgreement.Text = "国际域名注册协议\r\n\r\n" +
 				"1. 注册人保证所填写的注册信息真实、准确、完整，信息变更时及时更新。\r\n" +
 				"2. 域名按提交的先后顺序注册，提交注册不保证一定注册成功。\r\n" +
@@ -45,7 +46,7 @@ namespace GarreVik
 			// 
 			// btnClose
 			// 
-			this.btnClose.Location = new System.Drawing.Point(160, 240);
+			this.btnClose.Location = new System.Drawing.Point(200, 240);
 			this.btnClose.Name = "btnClose";
 			this.btnClose.TabIndex = 1;
 			this.btnClose.Text = "关闭";
@@ -54,7 +55,7 @@ namespace GarreVik
 			// Agreement
 			// 
 			this.AutoScaleBaseSize = new System.Drawing.Size(6, 14);
-			this.ClientSize = new System.Drawing.Size(400, 272);
+			this.ClientSize = new System.Drawing.Size(480, 272);
 			this.Controls.Add(this.btnClose);
 			this.Controls.Add(this.txtAgreement);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;

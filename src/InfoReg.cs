@@ -31,6 +31,7 @@ namespace GarreVik
 			this.txtRules.ReadOnly = true;
 			this.txtRules.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
 			this.txtRules.TabIndex = 0;
+			this.txtRules.TabStop = false;
 			this.txtRules.Text = "域名注册信息填写规则\r\n\r\n" +
 				"1. 所有项目都必须填写。\r\n" +
 				"2. 管理密码由6-20位字母、数字和下划线组成，两次填写必须一致。\r\n" +
@@ -43,7 +44,7 @@ namespace GarreVik
 			// InfoReg
 			// 
 			this.AutoScaleBaseSize = new System.Drawing.Size(6, 14);
-			this.ClientSize = new System.Drawing.Size(400, 240);
+			this.ClientSize = new System.Drawing.Size(560, 200);
 			this.Controls.Add(this.txtRules);
 			this.Name = "InfoReg";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;

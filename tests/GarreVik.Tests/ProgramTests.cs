@@ -185,7 +185,7 @@ namespace GarreVik.Tests
 				reg.Show();
 				ClickMenu(reg, "帮助", "关于此软件");
 				ClickMenu(reg, "帮助", "域名注册信息填写规则");
-				Assert.Equal(1, OpenForms<About>().Count);
+				Assert.Single(OpenForms<About>());
 				Assert.Equal(2, OpenForms<InfoReg>().Count);
 				Find<Button>(reg, "btnViewAgreement").PerformClick();
 				Agreement agreement = WaitForForm<Agreement>();
