@@ -25,24 +25,28 @@ namespace GarreVik
             sUrl = "http://panda.www.net.cn/cgi-bin/check.cgi?area_domain=" + _sCurrDomain;            
             HTTPReq hrFindDomain = new HTTPReq(sUrl);
             sBackCode = hrFindDomain.fetchHttpContent("GB2312");
-            if (regexSuccess.IsMatch(sBackCode))
+            // 各查询线程依次向结果列表添加（Mono 的 ListBox 不能同时从多个线程添加）
+            lock (_frmMain.lstDomainRs)
             {
-                if (regexNotUsed.IsMatch(sBackCode))
+                if (regexSuccess.IsMatch(sBackCode))
                 {
-                    _frmMain.lstDomainRs.Items.Add(_sCurrDomain + "  可以注册");
-                }
-                else if (regexUsed.IsMatch(sBackCode))
-                {
-                    _frmMain.lstDomainRs.Items.Add(_sCurrDomain + "  已被注册");
+                    if (regexNotUsed.IsMatch(sBackCode))
+                    {
+                        _frmMain.lstDomainRs.Items.Add(_sCurrDomain + "  可以注册");
+                    }
+                    else if (regexUsed.IsMatch(sBackCode))
+                    {
+                        _frmMain.lstDomainRs.Items.Add(_sCurrDomain + "  已被注册");
+                    }
+                    else
+                    {
+                        _frmMain.lstDomainRs.Items.Add(_sCurrDomain + "  参数错误");
+                    }
                 }
                 else
                 {
-                    _frmMain.lstDomainRs.Items.Add(_sCurrDomain + "  参数错误");
+                    _frmMain.lstDomainRs.Items.Add(_sCurrDomain + "  查询失败");
                 }
-            }
-            else
-            {
-                _frmMain.lstDomainRs.Items.Add(_sCurrDomain + "  查询失败");
             }
             _frmMain.iDomainLookupTrNum--;
             if (_frmMain.iDomainLookupTrNum == 0)

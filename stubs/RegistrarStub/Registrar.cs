@@ -72,7 +72,7 @@ namespace RegistrarStub
 					while (true)
 					{
 						TcpClient client = listener.AcceptTcpClient();
-						ThreadPool.QueueUserWorkItem(state => Serve(client));
+						new Thread(() => Serve(client)) { IsBackground = true }.Start();
 					}
 				}
 				catch (Exception)
@@ -133,7 +133,7 @@ namespace RegistrarStub
 				string strAnswer = Answer(uri.Host + uri.AbsolutePath, form);
 				byte[] abAnswer = gb2312.GetBytes(strAnswer ?? "Not Found");
 				string strHead = "HTTP/1.1 " + (strAnswer == null ? "404 Not Found" : "200 OK") + "\r\n"
-					+ "Content-Type: text/html; charset=gb2312\r\nContent-Length: " + abAnswer.Length + "\r\nConnection: close\r\n\r\n";
+					+ "Content-Type: text/html; charset=gb2312\r\nContent-Length: " + abAnswer.Length + "\r\nConnection: close\r\nProxy-Connection: close\r\n\r\n";
 				ns.Write(Encoding.ASCII.GetBytes(strHead), 0, strHead.Length);
 				ns.Write(abAnswer, 0, abAnswer.Length);
 			}

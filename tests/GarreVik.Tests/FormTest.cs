@@ -150,13 +150,14 @@ namespace GarreVik.Tests
 			return forms;
 		}
 
+		//Waits without pumping: the program's threads set its controls themselves, and Mono's
+		//drawing beside them on this thread fails now and then
 		protected static void WaitFor(Func<bool> condition, string what)
 		{
 			DateTime end = DateTime.Now.AddSeconds(20);
 			while (!condition())
 			{
 				Assert.True(DateTime.Now < end, "timed out waiting for " + what);
-				Application.DoEvents();
 				Thread.Sleep(10);
 			}
 		}
@@ -236,12 +237,13 @@ namespace GarreVik.Tests
 			return path;
 		}
 
-		protected static void FillConfigTimer(ConfigTimer conf, string regInfoFile, DateTime submitTime)
+		protected void FillConfigTimer(ConfigTimer conf, string regInfoFile, DateTime submitTime)
 		{
 			Find<TextBox>(conf, "txtUserName").Text = "demo";
 			Find<TextBox>(conf, "txtUserPwd").Text = "demo123";
 			Find<TextBox>(conf, "txtMgmtPwd").Text = "mgmt_123";
-			Find<TextBox>(conf, "txtRegInfoFile").Text = regInfoFile;
+			AnswerFileDialog(conf, "openTxtDlg", regInfoFile);
+			Find<Button>(conf, "btnBrowse").PerformClick();
 			Find<DateTimePicker>(conf, "dtpSubmitTime").Value = submitTime;
 		}
 	}
