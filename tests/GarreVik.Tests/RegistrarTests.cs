@@ -23,8 +23,8 @@ namespace GarreVik.Tests
 				main.btnDomainAdd.PerformClick();
 			}
 			main.btnDomainLookup.PerformClick();
-			WaitFor(() => main.lstDomainRs.Items.Count == names.Length * 2 && main.btnDomainLookup.Enabled && main.btnDomainAdd.Enabled, "the lookup");
-			Assert.False(main.lblDomainProg.Visible);
+			WaitFor(() => main.lstDomainRs.Items.Count == names.Length * 2 && main.btnDomainLookup.Enabled && main.btnDomainAdd.Enabled
+				&& !main.lblDomainProg.Visible, "the lookup");
 			return main.lstDomainRs.Items.Cast<string>().OrderBy(item => item).ToList();
 		}
 
