@@ -72,7 +72,17 @@ namespace RegistrarStub
 					while (true)
 					{
 						TcpClient client = listener.AcceptTcpClient();
-						new Thread(() => Serve(client)) { IsBackground = true }.Start();
+						new Thread(() =>
+						{
+							try
+							{
+								Serve(client);
+							}
+							catch (IOException)
+							{
+								//the client went away
+							}
+						}) { IsBackground = true }.Start();
 					}
 				}
 				catch (Exception)
