@@ -234,11 +234,12 @@ namespace RegistrarStub
 		private string Price(string strDomain, string strYears)
 		{
 			int iSuffix = SuffixIndex(strDomain.ToLower());
+			int iYears = Years(strYears);
 			if (iSuffix < 0)
 				return "ERR_DME";
-			if (Years(strYears) == 0)
+			if (iYears == 0)
 				return "ERR_YEARS";
-			return (aiYearlyPrices[iSuffix] * Years(strYears)).ToString();
+			return (aiYearlyPrices[iSuffix] * iYears).ToString();
 		}
 
 		private string Register(Dictionary<string, string> form)
@@ -252,9 +253,10 @@ namespace RegistrarStub
 					return "ERR_PARAM";
 			}
 			string strDomain = Value(form, "d_dme").ToLower();
+			int iYears = Years(Value(form, "years"));
 			if (SuffixIndex(strDomain) < 0)
 				return "ERR_DME";
-			if (Years(Value(form, "years")) == 0)
+			if (iYears == 0)
 				return "ERR_YEARS";
 			if (domains.ContainsKey(strDomain))
 				return "ERR_USED";
@@ -263,7 +265,7 @@ namespace RegistrarStub
 				Owner = Value(form, "u_copnme_en") + " (" + Value(form, "u_copnme_cn") + ")",
 				Email = Value(form, "u_eml"),
 				Created = DateTime.Now,
-				Years = Years(Value(form, "years"))
+				Years = iYears
 			};
 			return "10000 " + strDomain + " registered";
 		}

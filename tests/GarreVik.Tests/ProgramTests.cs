@@ -115,8 +115,9 @@ namespace GarreVik.Tests
 				Find<CheckBox>(conf, "chkFailRetry").Checked = true;
 				FillConfigTimer(conf, regInfo, submitTime);
 				Find<Button>(conf, "btnOK").PerformClick();
-				Dictionary<string, string> config = File.ReadAllLines("RegTimer").Skip(1).ToDictionary(l => l.Split('=')[0], l => l.Split('=')[1]);
-				Assert.Equal("[TimerConf]", File.ReadAllLines("RegTimer")[0]);
+				string[] lines = File.ReadAllLines("RegTimer");
+				Dictionary<string, string> config = lines.Skip(1).ToDictionary(l => l.Split('=')[0], l => l.Split('=')[1]);
+				Assert.Equal("[TimerConf]", lines[0]);
 				Assert.Equal("later.com", config["conf_domain_name"]);
 				Assert.Equal("2", config["conf_years"]);
 				Assert.Equal("demo", config["conf_username"]);
