@@ -4,8 +4,10 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Threading;
 using System.Diagnostics;
+using System.Text;
 using System.Text.RegularExpressions;
 using System.Collections;
+using System.Web;
 
 namespace GarreVik
 {
@@ -983,13 +985,22 @@ namespace GarreVik
 			string sResponse = "";
 			Regex regexErrorInfo = new Regex("^ERR");
 			string dmeUrl = "http://www.registrar.example/dmeregsvc/getprc.asp";
-			string dmeContent = "d_dme=" + this.txtDomainName.Text + "&years=" + this.comboRegYears.SelectedItem.ToString();
+			string dmeContent = "";
+			//表单的控件只在界面线程上读写
+			this.Invoke(new MethodInvoker(delegate
+			{
+				dmeContent = "d_dme=" + this.txtDomainName.Text + "&years=" + this.comboRegYears.SelectedItem.ToString();
+			}));
 			HTTPReq req = new HTTPReq(dmeUrl);
 			sResponse = req.fetchHttpContent("GB2312", dmeContent);
-			if (regexErrorInfo.IsMatch(sResponse.Trim()))
-				this.lblShowPrice.Text = "无法获取价格！";
-			else
-				this.lblShowPrice.Text = sResponse.Trim() + "元";
+			if (this.IsHandleCreated)
+				this.BeginInvoke(new MethodInvoker(delegate
+				{
+					if (regexErrorInfo.IsMatch(sResponse.Trim()))
+						this.lblShowPrice.Text = "无法获取价格！";
+					else
+						this.lblShowPrice.Text = sResponse.Trim() + "元";
+				}));
 		}
 
 		private void sendRegistration()
@@ -997,59 +1008,73 @@ namespace GarreVik
 			string userTelephone = "+86.";
 			string userFax =  "+86.";
 			string sResponse = "";
-			string userProv = this.comboProvince.SelectedItem.ToString();
-			string[] userProvs = userProv.Split('|');
+			string queryString = "";
 			Regex regexErrorInfo = new Regex("^ERR");
 			Regex regexSucceedInfo = new Regex("^10000");
+			Encoding encGB2312 = Encoding.GetEncoding("GB2312");
             
-			string url = "http://www.registrar.example/dmeregsvc/dmeregsvc.asp";
-			string queryString = "UserName=" + this.txtUserName.Text;
-			queryString += "&UserPwd=" + this.txtUserPwd.Text;
-			queryString += "&d_dme=" + this.txtDomainName.Text;
-			queryString += "&years=" + this.comboRegYears.SelectedItem.ToString();
-			queryString += "&d_pss=" + this.txtMgmtPwd.Text;
-			queryString += "&u_copnme_cn=" + this.txtOwnerCn.Text;
-			queryString += "&u_copnme_en=" + this.txtOwnerEn.Text.Replace(" ","%20");//英文空格要编码
-			queryString += "&u_surnme_cn=" + this.txtFamilyNameCn.Text;
-			queryString += "&u_surnme=" + this.txtFamilyNameEn.Text;
-			queryString += "&u_nomin_cn=" + this.txtFirstNameCn.Text;
-			queryString += "&u_nomin=" + this.txtFirstNameEn.Text;
-			queryString += "&u_prv_cn=" + userProvs[0].Trim();
-			queryString += "&u_prv_en=" + userProvs[1].Trim();
-			queryString += "&u_cty_cn=" + this.txtCityCn.Text;
-			queryString += "&u_cty_en=" + this.txtCityEn.Text;
-			queryString += "&u_adr_cn=" + this.txtAddressCn.Text;
-			queryString += "&u_adr_en=" + this.txtAddressEn.Text;
-			queryString += "&u_cde=" + this.txtPostCode.Text;
-			userTelephone += this.txtTelePhone.Text;
-			queryString += "&u_tel=" + userTelephone.Replace("+","%2B"); //+使用%2B转换
-			userFax += this.txtFax.Text;
-			queryString += "&u_fax=" + userFax.Replace("+","%2B");
-			queryString += "&u_eml=" + this.txtEmail.Text;
+			string url = "https://www.registrar.example/dmeregsvc/dmeregsvc.asp";
+			//表单的控件只在界面线程上读写；各项按 GB2312 编码
+			this.Invoke(new MethodInvoker(delegate
+			{
+				string userProv = this.comboProvince.SelectedItem.ToString();
+				string[] userProvs = userProv.Split('|');
+				queryString = "UserName=" + HttpUtility.UrlEncode(this.txtUserName.Text, encGB2312);
+				queryString += "&UserPwd=" + HttpUtility.UrlEncode(this.txtUserPwd.Text, encGB2312);
+				queryString += "&d_dme=" + HttpUtility.UrlEncode(this.txtDomainName.Text, encGB2312);
+				queryString += "&years=" + this.comboRegYears.SelectedItem.ToString();
+				queryString += "&d_pss=" + HttpUtility.UrlEncode(this.txtMgmtPwd.Text, encGB2312);
+				queryString += "&u_copnme_cn=" + HttpUtility.UrlEncode(this.txtOwnerCn.Text, encGB2312);
+				queryString += "&u_copnme_en=" + HttpUtility.UrlEncode(this.txtOwnerEn.Text, encGB2312);
+				queryString += "&u_surnme_cn=" + HttpUtility.UrlEncode(this.txtFamilyNameCn.Text, encGB2312);
+				queryString += "&u_surnme=" + HttpUtility.UrlEncode(this.txtFamilyNameEn.Text, encGB2312);
+				queryString += "&u_nomin_cn=" + HttpUtility.UrlEncode(this.txtFirstNameCn.Text, encGB2312);
+				queryString += "&u_nomin=" + HttpUtility.UrlEncode(this.txtFirstNameEn.Text, encGB2312);
+				queryString += "&u_prv_cn=" + HttpUtility.UrlEncode(userProvs[0].Trim(), encGB2312);
+				queryString += "&u_prv_en=" + HttpUtility.UrlEncode(userProvs[1].Trim(), encGB2312);
+				queryString += "&u_cty_cn=" + HttpUtility.UrlEncode(this.txtCityCn.Text, encGB2312);
+				queryString += "&u_cty_en=" + HttpUtility.UrlEncode(this.txtCityEn.Text, encGB2312);
+				queryString += "&u_adr_cn=" + HttpUtility.UrlEncode(this.txtAddressCn.Text, encGB2312);
+				queryString += "&u_adr_en=" + HttpUtility.UrlEncode(this.txtAddressEn.Text, encGB2312);
+				queryString += "&u_cde=" + HttpUtility.UrlEncode(this.txtPostCode.Text, encGB2312);
+				userTelephone += this.txtTelePhone.Text;
+				queryString += "&u_tel=" + HttpUtility.UrlEncode(userTelephone, encGB2312); //+使用%2B转换
+				userFax += this.txtFax.Text;
+				queryString += "&u_fax=" + HttpUtility.UrlEncode(userFax, encGB2312);
+				queryString += "&u_eml=" + HttpUtility.UrlEncode(this.txtEmail.Text, encGB2312);
+			}));
 			HTTPReq req = new HTTPReq(url);
 			sResponse = req.fetchHttpContent("GB2312", queryString);
-			if (regexErrorInfo.IsMatch(sResponse.Trim()))
+			MethodInvoker showResult = delegate
 			{
-				string errorMessage = "注册过程中出现未知错误!";
-				if (sResponse.Equals("ERR_LOG"))
+				if (regexErrorInfo.IsMatch(sResponse.Trim()))
 				{
-					errorMessage = "用户登陆失败！";
+					string errorMessage = "注册过程中出现未知错误!";
+					if (sResponse.Equals("ERR_LOG"))
+					{
+						errorMessage = "用户登陆失败！";
+					}
+					MessageBox.Show(errorMessage);
+					this.btnReg.Text = "注册域名！";
+					this.btnReg.Enabled = true;
 				}
-				MessageBox.Show(errorMessage);
-				this.btnReg.Text = "注册域名！";
-				this.btnReg.Enabled = true;
-			}
-			else if (regexSucceedInfo.IsMatch(sResponse.Trim()))
-			{
-				MessageBox.Show("注册成功！");
-				this.btnReg.Text = "注册完成！";
-			}
+				else if (regexSucceedInfo.IsMatch(sResponse.Trim()))
+				{
+					MessageBox.Show("注册成功！");
+					this.btnReg.Text = "注册完成！";
+				}
+				else
+				{
+					MessageBox.Show(sResponse);
+					this.btnReg.Text = "注册域名！";
+					this.btnReg.Enabled = true;
+				}
+			};
+			//表单已关闭时仍在这里告诉用户结果
+			if (this.IsHandleCreated)
+				this.BeginInvoke(showResult);
 			else
-			{
-				MessageBox.Show(sResponse);
-				this.btnReg.Text = "注册域名！";
-				this.btnReg.Enabled = true;
-			}
+				showResult();
 		}
 
 		private void menuItem2_Click(object sender, System.EventArgs e)
@@ -1250,7 +1275,7 @@ namespace GarreVik
 				{
 					if (!line.Trim().Equals("")) 
 					{
-						lineSplit = line.Split('=');
+						lineSplit = line.Split(new char[] {'='}, 2);
 						htSetInfo.Add(lineSplit[0],lineSplit[1]);
 					}
 				}

@@ -2,7 +2,9 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using System.IO;
+using System.Text;
 using System.Text.RegularExpressions;
+using System.Web;
 
 namespace GarreVik
 {
@@ -52,7 +54,7 @@ namespace GarreVik
 				{
 					if(!strLine.Trim().Equals(""))
 					{
-						string[] astrTmp = strLine.Split('=');
+						string[] astrTmp = strLine.Split(new char[] {'='}, 2);
 						htConfParams.Add(astrTmp[0], astrTmp[1]);
 					}
 				}
@@ -87,7 +89,7 @@ namespace GarreVik
 				{
 					if(!strLine.Trim().Equals(""))
 					{
-						string[] astrTmp = strLine.Split('=');
+						string[] astrTmp = strLine.Split(new char[] {'='}, 2);
 						htRegInfo.Add(astrTmp[0], astrTmp[1]);
 					}
 				}
@@ -126,30 +128,32 @@ namespace GarreVik
 				Regex reg = new Regex(@"^10000");
 
 				//entity of HTTPReq
-				string strAddr = "http://www.registrar.example/dmeregsvc/dmeregsvc.asp";
-				string strParams = "UserName=" + htConfParams["conf_username"].ToString();
-				strParams += "&UserPwd=" + htConfParams["conf_userpwd"].ToString();
-				strParams += "&d_dme=" + htConfParams["conf_domain_name"].ToString();
+				string strAddr = "https://www.registrar.example/dmeregsvc/dmeregsvc.asp";
+				//各项按 GB2312 编码
+				Encoding encGB2312 = Encoding.GetEncoding("GB2312");
+				string strParams = "UserName=" + HttpUtility.UrlEncode(htConfParams["conf_username"].ToString(), encGB2312);
+				strParams += "&UserPwd=" + HttpUtility.UrlEncode(htConfParams["conf_userpwd"].ToString(), encGB2312);
+				strParams += "&d_dme=" + HttpUtility.UrlEncode(htConfParams["conf_domain_name"].ToString(), encGB2312);
 				strParams += "&years=" + htConfParams["conf_years"].ToString();
-				strParams += "&d_pss=" + htConfParams["conf_mgmt_pwd"].ToString();
-				strParams += "&u_copnme_cn=" + htRegInfo["u_copnme_cn"].ToString();
-				strParams += "&u_copnme_en=" + htRegInfo["u_copnme_en"].ToString().Replace(" ", "%20");
-				strParams += "&u_surnme_cn=" + htRegInfo["u_surnme_cn"].ToString();
-				strParams += "&u_surnme=" + htRegInfo["u_surnme"].ToString();
-				strParams += "&u_nomin_cn=" + htRegInfo["u_nomin_cn"].ToString();
-				strParams += "&u_nomin=" + htRegInfo["u_nomin"].ToString();
-				strParams += "&u_prv_cn=" + strPrvs[0].Trim();
-				strParams += "&u_prv_en=" + strPrvs[1].Trim();
-				strParams += "&u_cty_cn=" + htRegInfo["u_cty_cn"].ToString();
-				strParams += "&u_cty_en=" + htRegInfo["u_cty_en"].ToString();
-				strParams += "&u_adr_cn=" + htRegInfo["u_adr_cn"].ToString();
-				strParams += "&u_adr_en=" + htRegInfo["u_adr_en"].ToString();
-				strParams += "&u_cde=" + htRegInfo["u_cde"].ToString();
+				strParams += "&d_pss=" + HttpUtility.UrlEncode(htConfParams["conf_mgmt_pwd"].ToString(), encGB2312);
+				strParams += "&u_copnme_cn=" + HttpUtility.UrlEncode(htRegInfo["u_copnme_cn"].ToString(), encGB2312);
+				strParams += "&u_copnme_en=" + HttpUtility.UrlEncode(htRegInfo["u_copnme_en"].ToString(), encGB2312);
+				strParams += "&u_surnme_cn=" + HttpUtility.UrlEncode(htRegInfo["u_surnme_cn"].ToString(), encGB2312);
+				strParams += "&u_surnme=" + HttpUtility.UrlEncode(htRegInfo["u_surnme"].ToString(), encGB2312);
+				strParams += "&u_nomin_cn=" + HttpUtility.UrlEncode(htRegInfo["u_nomin_cn"].ToString(), encGB2312);
+				strParams += "&u_nomin=" + HttpUtility.UrlEncode(htRegInfo["u_nomin"].ToString(), encGB2312);
+				strParams += "&u_prv_cn=" + HttpUtility.UrlEncode(strPrvs[0].Trim(), encGB2312);
+				strParams += "&u_prv_en=" + HttpUtility.UrlEncode(strPrvs[1].Trim(), encGB2312);
+				strParams += "&u_cty_cn=" + HttpUtility.UrlEncode(htRegInfo["u_cty_cn"].ToString(), encGB2312);
+				strParams += "&u_cty_en=" + HttpUtility.UrlEncode(htRegInfo["u_cty_en"].ToString(), encGB2312);
+				strParams += "&u_adr_cn=" + HttpUtility.UrlEncode(htRegInfo["u_adr_cn"].ToString(), encGB2312);
+				strParams += "&u_adr_en=" + HttpUtility.UrlEncode(htRegInfo["u_adr_en"].ToString(), encGB2312);
+				strParams += "&u_cde=" + HttpUtility.UrlEncode(htRegInfo["u_cde"].ToString(), encGB2312);
 				strTel += htRegInfo["u_tel"].ToString();
-				strParams += "&u_tel=" + strTel.Replace("+", "%2B");
+				strParams += "&u_tel=" + HttpUtility.UrlEncode(strTel, encGB2312);
 				strFax += htRegInfo["u_fax"].ToString();
-				strParams += "&u_fax=" + strFax.Replace("+", "%2B");
-				strParams += "&u_eml=" + htRegInfo["u_eml"].ToString();
+				strParams += "&u_fax=" + HttpUtility.UrlEncode(strFax, encGB2312);
+				strParams += "&u_eml=" + HttpUtility.UrlEncode(htRegInfo["u_eml"].ToString(), encGB2312);
 
 				//post the reques
 				HTTPReq req = new HTTPReq(strAddr);

@@ -1,5 +1,6 @@
 using System;
 using System.Text.RegularExpressions;
+using System.Windows.Forms;
 
 namespace GarreVik
 {
@@ -16,7 +17,10 @@ namespace GarreVik
 
         public void checkDomain(Object stateInfo)
         {
-            _frmMain.iDomainLookupTrNum++;
+            lock (_frmMain)
+            {
+                _frmMain.iDomainLookupTrNum++;
+            }
             string sUrl = "";
             string sBackCode = "";
             Regex regexSuccess = new Regex("<returncode>200");
@@ -25,37 +29,41 @@ namespace GarreVik
             sUrl = "http://panda.www.net.cn/cgi-bin/check.cgi?area_domain=" + _sCurrDomain;            
             HTTPReq hrFindDomain = new HTTPReq(sUrl);
             sBackCode = hrFindDomain.fetchHttpContent("GB2312");
-            // 各查询线程依次向结果列表添加（Mono 的 ListBox 不能同时从多个线程添加）
-            lock (_frmMain.lstDomainRs)
-            {
-                if (regexSuccess.IsMatch(sBackCode))
+            // 结果列表和按钮只在界面线程上改变（窗口已关闭时不再改变）
+            if (_frmMain.IsHandleCreated)
+                _frmMain.BeginInvoke(new MethodInvoker(delegate
                 {
-                    if (regexNotUsed.IsMatch(sBackCode))
+                    if (regexSuccess.IsMatch(sBackCode))
                     {
-                        _frmMain.lstDomainRs.Items.Add(_sCurrDomain + "  可以注册");
-                    }
-                    else if (regexUsed.IsMatch(sBackCode))
-                    {
-                        _frmMain.lstDomainRs.Items.Add(_sCurrDomain + "  已被注册");
+                        if (regexNotUsed.IsMatch(sBackCode))
+                        {
+                            _frmMain.lstDomainRs.Items.Add(_sCurrDomain + "  可以注册");
+                        }
+                        else if (regexUsed.IsMatch(sBackCode))
+                        {
+                            _frmMain.lstDomainRs.Items.Add(_sCurrDomain + "  已被注册");
+                        }
+                        else
+                        {
+                            _frmMain.lstDomainRs.Items.Add(_sCurrDomain + "  参数错误");
+                        }
                     }
                     else
                     {
-                        _frmMain.lstDomainRs.Items.Add(_sCurrDomain + "  参数错误");
+                        _frmMain.lstDomainRs.Items.Add(_sCurrDomain + "  查询失败");
                     }
-                }
-                else
-                {
-                    _frmMain.lstDomainRs.Items.Add(_sCurrDomain + "  查询失败");
-                }
-            }
-            _frmMain.iDomainLookupTrNum--;
-            if (_frmMain.iDomainLookupTrNum == 0)
-            {
-                _frmMain.btnDomainAdd.Enabled = true;
-                _frmMain.btnDomainLookup.Enabled = true;
-                _frmMain.btnClearDomain.Enabled = true;
-                _frmMain.lblDomainProg.Visible = false;
-            }
+                    lock (_frmMain)
+                    {
+                        _frmMain.iDomainLookupTrNum--;
+                    }
+                    if (_frmMain.iDomainLookupTrNum == 0)
+                    {
+                        _frmMain.btnDomainAdd.Enabled = true;
+                        _frmMain.btnDomainLookup.Enabled = true;
+                        _frmMain.btnClearDomain.Enabled = true;
+                        _frmMain.lblDomainProg.Visible = false;
+                    }
+                }));
         }
     }
 }

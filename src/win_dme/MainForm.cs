@@ -33,6 +33,7 @@ namespace GarreVik
 		private System.Windows.Forms.GroupBox groupBox3;
 		private string _sWhoisDomain;
 		private string _sExtConf;
+		private DateTime _dtExtConf;
 		private System.Windows.Forms.MainMenu mainMenu1;
 		private System.Windows.Forms.MenuItem menuItem1;
 		private System.Windows.Forms.MenuItem menuItem2;
@@ -449,9 +450,14 @@ namespace GarreVik
 			strRs = m.Groups[1].ToString();
 			Regex r = new Regex("\n|\r");
 			strRs = r.Replace(strRs, System.Environment.NewLine);
-			txtWhoisRs.Text = strRs;
-			lblWhoisProg.Visible = false;
-			btnWhoisLookup.Enabled = true;
+			//窗口的控件只在界面线程上改变
+			if (this.IsHandleCreated)
+				this.BeginInvoke(new MethodInvoker(delegate
+				{
+					txtWhoisRs.Text = strRs;
+					lblWhoisProg.Visible = false;
+					btnWhoisLookup.Enabled = true;
+				}));
 		}
 
 		private void btnDomainAdd_Click(object sender, System.EventArgs e)
@@ -566,10 +572,14 @@ namespace GarreVik
 			}
 		}
 
-		// 被激活时
+		// 被激活时：后缀文件改变过才重新加载，不丢掉用户的选择
 		private void MainForm_Activated(object sender, System.EventArgs e)
 		{
-			this.loadDomainExtension();
+			if (File.GetLastWriteTime(_sExtConf) != _dtExtConf)
+			{
+				_dtExtConf = File.GetLastWriteTime(_sExtConf);
+				this.loadDomainExtension();
+			}
 		}
 
 		// 定时注册等待时，关闭窗口只隐藏（Mono 关闭主窗口即结束程序，不经过 Dispose）

@@ -481,7 +481,7 @@ namespace GarreVik
 				{
 					while ((line = srText.ReadLine()) != null)
 					{
-						string[] lineSplit = line.Split('=');
+						string[] lineSplit = line.Split(new char[] {'='}, 2);
 						if (lineSplit.Length > 1)
 						{
 							htSetInfo[lineSplit[0]] = lineSplit[1].Trim();

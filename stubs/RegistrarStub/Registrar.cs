@@ -1,16 +1,21 @@
 // 这是一个替身（stand-in），不是真正的域名注册商：它代替程序所调用的、在这里无法访问的注册商网络服务
 // （域名查询 panda.www.net.cn、Whois 查询 whois.hichina.com、价格和注册 www.registrar.example），
 // 只在 127.0.0.1 上监听，以 HTTP 代理的形式接收程序的请求（http_proxy=http://127.0.0.1:端口），
-// 按请求的主机和路径分辨服务。注册商账户和已注册的域名来自命令行，保存在内存里：
+// 按请求的主机和路径分辨服务。注册经 https：替身在代理的 CONNECT 隧道里以自签的证书 registrar.pfx 握手，
+// 运行程序的用户要先信任它的公开部分（cert-sync --user registrar.crt）。注册商账户和已注册的域名来自命令行，保存在内存里：
 //   RegistrarStub.exe --port 8118 --account 用户名:密码 [--account ...] [--registered 域名 ...]
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using System.Net.Security;
 using System.Net.Sockets;
+using System.Security.Authentication;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
+using System.Web;
 
 namespace RegistrarStub
 {
@@ -31,6 +36,8 @@ namespace RegistrarStub
 			"u_surnme", "u_nomin_cn", "u_nomin", "u_prv_cn", "u_prv_en", "u_cty_cn", "u_cty_en", "u_adr_cn", "u_adr_en",
 			"u_cde", "u_tel", "u_fax", "u_eml" };
 		private static readonly Encoding gb2312 = Encoding.GetEncoding("GB2312");
+		//替身自签的 www.registrar.example 证书（registrar.crt 是它的公开部分，要先让 Mono 信任它）
+		private static readonly X509Certificate2 certificate = new X509Certificate2(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "registrar.pfx"), "");
 
 		private readonly Dictionary<string, string> accounts = new Dictionary<string, string>();
 		private readonly Dictionary<string, Record> domains = new Dictionary<string, Record>();
@@ -82,6 +89,10 @@ namespace RegistrarStub
 							{
 								//the client went away
 							}
+							catch (AuthenticationException)
+							{
+								//the client did not trust the stand-in's certificate
+							}
 						}) { IsBackground = true }.Start();
 					}
 				}
@@ -99,20 +110,39 @@ namespace RegistrarStub
 			listener.Stop();
 		}
 
+		//请求头的各行；连接已关闭时为 null
+		private static string[] ReadHead(Stream ns)
+		{
+			List<byte> head = new List<byte>();
+			while (head.Count < 4 || gb2312.GetString(head.GetRange(head.Count - 4, 4).ToArray()) != "\r\n\r\n")
+			{
+				int b = ns.ReadByte();
+				if (b < 0)
+					return null;
+				head.Add((byte)b);
+			}
+			return gb2312.GetString(head.ToArray()).Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+		}
+
 		private void Serve(TcpClient client)
 		{
 			using (client)
 			{
-				NetworkStream ns = client.GetStream();
-				List<byte> head = new List<byte>();
-				while (head.Count < 4 || gb2312.GetString(head.GetRange(head.Count - 4, 4).ToArray()) != "\r\n\r\n")
+				Stream ns = client.GetStream();
+				string strScheme = "http://";
+				string[] astrLines = ReadHead(ns);
+				//https 的请求经代理的 CONNECT 隧道到来：替身以 www.registrar.example 的证书与程序握手
+				if (astrLines != null && astrLines[0].StartsWith("CONNECT "))
 				{
-					int b = ns.ReadByte();
-					if (b < 0)
-						return;
-					head.Add((byte)b);
+					ns.Write(Encoding.ASCII.GetBytes("HTTP/1.1 200 Connection established\r\n\r\n"), 0, 39);
+					SslStream ssl = new SslStream(ns);
+					ssl.AuthenticateAsServer(certificate);
+					ns = ssl;
+					strScheme = "https://";
+					astrLines = ReadHead(ns);
 				}
-				string[] astrLines = gb2312.GetString(head.ToArray()).Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+				if (astrLines == null)
+					return;
 				string[] astrRequest = astrLines[0].Split(' ');
 				string strHost = "";
 				int iLength = 0;
@@ -135,12 +165,12 @@ namespace RegistrarStub
 						return;
 					iRead += n;
 				}
-				Uri uri = new Uri(astrRequest[1].StartsWith("http://") ? astrRequest[1] : "http://" + strHost + astrRequest[1]);
+				Uri uri = new Uri(astrRequest[1].StartsWith("http://") ? astrRequest[1] : strScheme + strHost + astrRequest[1]);
 				Dictionary<string, string> form = ParseForm(uri.Query.TrimStart('?'));
 				foreach (KeyValuePair<string, string> kv in ParseForm(gb2312.GetString(abBody)))
 					form[kv.Key] = kv.Value;
 
-				string strAnswer = Answer(uri.Host + uri.AbsolutePath, form);
+				string strAnswer = Answer(uri.Scheme + "://" + uri.Host + uri.AbsolutePath, form);
 				byte[] abAnswer = gb2312.GetBytes(strAnswer ?? "Not Found");
 				string strHead = "HTTP/1.1 " + (strAnswer == null ? "404 Not Found" : "200 OK") + "\r\n"
 					+ "Content-Type: text/html; charset=gb2312\r\nContent-Length: " + abAnswer.Length + "\r\nConnection: close\r\nProxy-Connection: close\r\n\r\n";
@@ -156,7 +186,7 @@ namespace RegistrarStub
 			{
 				int iEq = strPair.IndexOf('=');
 				if (iEq > 0)
-					form[strPair.Substring(0, iEq)] = Uri.UnescapeDataString(strPair.Substring(iEq + 1).Replace('+', ' '));
+					form[strPair.Substring(0, iEq)] = HttpUtility.UrlDecode(strPair.Substring(iEq + 1), gb2312);
 			}
 			return form;
 		}
@@ -167,13 +197,13 @@ namespace RegistrarStub
 			{
 				switch (strService)
 				{
-					case "panda.www.net.cn/cgi-bin/check.cgi":
+					case "http://panda.www.net.cn/cgi-bin/check.cgi":
 						return Check(Value(form, "area_domain"));
-					case "whois.hichina.com/cgi-bin/whois":
+					case "http://whois.hichina.com/cgi-bin/whois":
 						return Whois(Value(form, "domain"));
-					case "www.registrar.example/dmeregsvc/getprc.asp":
+					case "http://www.registrar.example/dmeregsvc/getprc.asp":
 						return Price(Value(form, "d_dme"), Value(form, "years"));
-					case "www.registrar.example/dmeregsvc/dmeregsvc.asp":
+					case "https://www.registrar.example/dmeregsvc/dmeregsvc.asp":
 						return Register(form);
 				}
 				return null;

@@ -20,7 +20,11 @@ namespace GarreVik.Tests
 	public abstract class FormTest : IDisposable
 	{
 		protected const string Title = "星河网络域名查询注册工具";
+		//A registrar password as users choose them, with characters that a form's encoding must keep
+		protected const string Password = "demo&12=3+";
 		protected readonly List<string> Messages = new List<string>();
+		//Controls that a thread other than their form's own changed
+		private readonly List<string> changedOffThread = new List<string>();
 		protected readonly RegistrarStub.Registrar Registrar;
 		protected readonly string WorkDir;
 		private readonly string oldDir = Directory.GetCurrentDirectory();
@@ -33,7 +37,7 @@ namespace GarreVik.Tests
 		{
 			WorkDir = Directory.CreateDirectory(Path.Combine(root, "work")).FullName;
 			Directory.SetCurrentDirectory(WorkDir);
-			Registrar = new RegistrarStub.Registrar(new[] { "--port", "0", "--account", "demo:demo123", "--registered", "taken.com" });
+			Registrar = new RegistrarStub.Registrar(new[] { "--port", "0", "--account", "demo:" + Password, "--registered", "taken.com" });
 			Registrar.Start();
 			WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + Registrar.Port);
 		}
@@ -85,6 +89,25 @@ namespace GarreVik.Tests
 			watcher.Join();
 			if (error != null)
 				error.Throw();
+			Assert.Empty(changedOffThread);
+		}
+
+		//Notes each change of the controls that comes from another thread than the one creating them here
+		protected void OwnThreadOnly(params Control[] controls)
+		{
+			Thread owner = Thread.CurrentThread;
+			foreach (Control control in controls)
+			{
+				EventHandler check = (sender, e) =>
+				{
+					if (Thread.CurrentThread != owner)
+						lock (changedOffThread)
+							changedOffThread.Add(control.Name);
+				};
+				control.TextChanged += check;
+				control.EnabledChanged += check;
+				control.VisibleChanged += check;
+			}
 		}
 
 		//Runs beside the test, as a user would: each form's own thread does what it does
@@ -150,14 +173,14 @@ namespace GarreVik.Tests
 			return forms;
 		}
 
-		//Waits without pumping: the program's threads set its controls themselves, and Mono's
-		//drawing beside them on this thread fails now and then
+		//Pumps this thread's messages while it waits: the program's threads hand their results to it
 		protected static void WaitFor(Func<bool> condition, string what)
 		{
 			DateTime end = DateTime.Now.AddSeconds(20);
 			while (!condition())
 			{
 				Assert.True(DateTime.Now < end, "timed out waiting for " + what);
+				Application.DoEvents();
 				Thread.Sleep(10);
 			}
 		}
@@ -201,16 +224,17 @@ namespace GarreVik.Tests
 		//Valid registrant information for DomainReg, as its checkValue asks for it
 		protected static readonly Dictionary<string, string> Registrant = new Dictionary<string, string>
 		{
-			{ "txtOwnerCn", "星河网络" }, { "txtOwnerEn", "Xinghe Network" },
+			{ "txtOwnerCn", "星河网络" }, { "txtOwnerEn", "Xinghe Network & Co" },
 			{ "txtFamilyNameCn", "张" }, { "txtFamilyNameEn", "Zhang" }, { "txtFirstNameCn", "三" }, { "txtFirstNameEn", "San" },
-			{ "txtCityCn", "上海" }, { "txtCityEn", "Shanghai" }, { "txtAddressCn", "南京路1号" }, { "txtAddressEn", "1 Nanjing Road" },
+			{ "txtCityCn", "上海" }, { "txtCityEn", "Shanghai" }, { "txtAddressCn", "南京路1号" }, { "txtAddressEn", "Room 3=B, 1 Nanjing Road" },
 			{ "txtPostCode", "200001" }, { "txtTelePhone", "02112345678" }, { "txtFax", "02112345679" }, { "txtEmail", "zhang@example.com" }
 		};
 
-		protected static DomainReg ShowDomainReg(string domain, string userPwd)
+		protected DomainReg ShowDomainReg(string domain, string userPwd)
 		{
 			DomainReg reg = new DomainReg();
 			reg.DomainName = domain;
+			OwnThreadOnly(Find<Label>(reg, "lblShowPrice"), Find<Button>(reg, "btnReg"));
 			reg.Show();
 			foreach (KeyValuePair<string, string> field in Registrant)
 				Find<TextBox>(reg, field.Key).Text = field.Value;
@@ -230,7 +254,7 @@ namespace GarreVik.Tests
 		protected string WriteRegistrantFile()
 		{
 			string path = Path.Combine(WorkDir, "registrant.txt");
-			DomainReg reg = ShowDomainReg("", "demo123");
+			DomainReg reg = ShowDomainReg("", Password);
 			AnswerFileDialog(reg, "saveTxtDlg", path);
 			ClickMenu(reg, "域名注册信息", "另存为文本文件");
 			reg.Close();
@@ -240,7 +264,7 @@ namespace GarreVik.Tests
 		protected void FillConfigTimer(ConfigTimer conf, string regInfoFile, DateTime submitTime)
 		{
 			Find<TextBox>(conf, "txtUserName").Text = "demo";
-			Find<TextBox>(conf, "txtUserPwd").Text = "demo123";
+			Find<TextBox>(conf, "txtUserPwd").Text = Password;
 			Find<TextBox>(conf, "txtMgmtPwd").Text = "mgmt_123";
 			AnswerFileDialog(conf, "openTxtDlg", regInfoFile);
 			Find<Button>(conf, "btnBrowse").PerformClick();

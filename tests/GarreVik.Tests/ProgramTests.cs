@@ -46,6 +46,10 @@ namespace GarreVik.Tests
 				WaitFor(() => suffixes.Items.Count == 2, "the saved suffixes");
 				Assert.Equal(new object[] { ".com", ".net" }, new List<object>(suffixes.Items.Cast<object>()));
 				Assert.Equal(new object[] { ".com" }, new List<object>(suffixes.CheckedItems.Cast<object>()));
+				//what is checked in the main window stays when it is activated again
+				suffixes.SetItemChecked(1, true);
+				Raise(main, "OnActivated");
+				Assert.Equal(2, suffixes.CheckedItems.Count);
 
 				//opened again, it shows what it saved
 				ClickMenu(main, "设置", "编辑域名后缀列表");
@@ -116,12 +120,12 @@ namespace GarreVik.Tests
 				FillConfigTimer(conf, regInfo, submitTime);
 				Find<Button>(conf, "btnOK").PerformClick();
 				string[] lines = File.ReadAllLines("RegTimer");
-				Dictionary<string, string> config = lines.Skip(1).ToDictionary(l => l.Split('=')[0], l => l.Split('=')[1]);
+				Dictionary<string, string> config = lines.Skip(1).ToDictionary(l => l.Split('=')[0], l => l.Substring(l.IndexOf('=') + 1));
 				Assert.Equal("[TimerConf]", lines[0]);
 				Assert.Equal("later.com", config["conf_domain_name"]);
 				Assert.Equal("2", config["conf_years"]);
 				Assert.Equal("demo", config["conf_username"]);
-				Assert.Equal("demo123", config["conf_userpwd"]);
+				Assert.Equal(Password, config["conf_userpwd"]);
 				Assert.Equal("mgmt_123", config["conf_mgmt_pwd"]);
 				Assert.Equal(regInfo, config["conf_reginfofile"]);
 				Assert.Equal(submitTime.ToString("yyyy-MM-dd HH:mm:ss"), DateTime.Parse(config["conf_submittime"]).ToString("yyyy-MM-dd HH:mm:ss"));
@@ -139,7 +143,7 @@ namespace GarreVik.Tests
 		{
 			OnUiThread(() =>
 			{
-				DomainReg reg = ShowDomainReg("newname.com", "demo123");
+				DomainReg reg = ShowDomainReg("newname.com", Password);
 				Button btnReg = Find<Button>(reg, "btnReg");
 				Find<CheckBox>(reg, "chkAgreement").Checked = false;
 				btnReg.PerformClick();

@@ -15,6 +15,7 @@ namespace GarreVik.Tests
 		private List<string> Lookup(MainForm main, params string[] names)
 		{
 			File.WriteAllLines(WorkDir + "\\extconf.txt", new[] { "[DomainExtConf]", ".com,1", ".net,0", ".cn,1" });
+			OwnThreadOnly(main.btnDomainLookup, main.btnDomainAdd, main.btnClearDomain, main.lblDomainProg);
 			Raise(main, "OnActivated");
 			Find<Button>(main, "btnClearDomain").PerformClick();
 			foreach (string name in names)
@@ -59,6 +60,7 @@ namespace GarreVik.Tests
 			{
 				MainForm main = ShowMainForm();
 				Find<TabControl>(main, "tabControl1").SelectedIndex = 1;
+				OwnThreadOnly(Find<TextBox>(main, "txtWhoisRs"), Find<Button>(main, "btnWhoisLookup"), Find<Label>(main, "lblWhoisProg"));
 				Find<TextBox>(main, "txtWhoisDme").Text = "taken.com";
 				Find<Button>(main, "btnWhoisLookup").PerformClick();
 				WaitFor(() => Find<Button>(main, "btnWhoisLookup").Enabled, "whois");
@@ -71,12 +73,12 @@ namespace GarreVik.Tests
 		{
 			OnUiThread(() =>
 			{
-				DomainReg reg = ShowDomainReg("freename.com", "demo123");
+				DomainReg reg = ShowDomainReg("freename.com", Password);
 				Label price = Find<Label>(reg, "lblShowPrice");
 				WaitFor(() => price.Text == "60元", "the price of one year");
 				Find<ComboBox>(reg, "comboRegYears").SelectedIndex = 2;
 				WaitFor(() => price.Text == "180元", "the price of three years");
-				Label none = Find<Label>(ShowDomainReg("freename.xyz", "demo123"), "lblShowPrice");
+				Label none = Find<Label>(ShowDomainReg("freename.xyz", Password), "lblShowPrice");
 				WaitFor(() => none.Text == "无法获取价格！", "no price");
 			});
 		}
@@ -91,7 +93,7 @@ namespace GarreVik.Tests
 				btnReg.PerformClick();
 				WaitForMessage("用户登陆失败！");
 				WaitFor(() => btnReg.Enabled, "the button back");
-				Find<TextBox>(reg, "txtUserPwd").Text = "demo123";
+				Find<TextBox>(reg, "txtUserPwd").Text = Password;
 				btnReg.PerformClick();
 				WaitForMessage("注册成功！");
 				WaitFor(() => btnReg.Text == "注册完成！", "the button's text");
@@ -128,7 +130,7 @@ namespace GarreVik.Tests
 				Find<TabControl>(main, "tabControl1").SelectedIndex = 1;
 				Find<TextBox>(main, "txtWhoisDme").Text = "timed.com";
 				Find<Button>(main, "btnWhoisLookup").PerformClick();
-				WaitFor(() => Find<TextBox>(main, "txtWhoisRs").Text.Contains("Registrant: Xinghe Network (星河网络)"), "the record");
+				WaitFor(() => Find<TextBox>(main, "txtWhoisRs").Text.Contains("Registrant: Xinghe Network & Co (星河网络)"), "the record");
 			});
 		}
 	}
