@@ -575,9 +575,10 @@ namespace GarreVik
 		// 被激活时：后缀文件改变过才重新加载，不丢掉用户的选择
 		private void MainForm_Activated(object sender, System.EventArgs e)
 		{
-			if (File.GetLastWriteTime(_sExtConf) != _dtExtConf)
+			DateTime dtWrite = File.GetLastWriteTime(_sExtConf);
+			if (dtWrite != _dtExtConf)
 			{
-				_dtExtConf = File.GetLastWriteTime(_sExtConf);
+				_dtExtConf = dtWrite;
 				this.loadDomainExtension();
 			}
 		}
