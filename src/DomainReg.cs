@@ -1264,12 +1264,12 @@ namespace GarreVik
 		private void loadRegInfo(string sFileName)
 		{
 			string line = "";
-			string userTelephone = "";
+			string firstLine = "";
 			string[] lineSplit;
 			Hashtable htSetInfo = new Hashtable();
 			StreamReader srText = File.OpenText(sFileName);
-			userTelephone=srText.ReadLine();
-			if (userTelephone.Equals("[DomainRegInfo]"))
+			firstLine=srText.ReadLine();
+			if (firstLine.Equals("[DomainRegInfo]"))
 			{
 				while ((line = srText.ReadLine()) != null)
 				{

@@ -445,8 +445,8 @@ namespace GarreVik
 			string strUrl = "http://whois.hichina.com/cgi-bin/whois?domain=" + _sWhoisDomain;
 			HTTPReq httpReq = new HTTPReq(strUrl);
 			strRs = httpReq.fetchHttpContent("GB2312");
-			Regex reUrl = new Regex("<pre>(.*)</pre>", RegexOptions.Singleline);
-			Match m = reUrl.Match(strRs);
+			Regex rePre = new Regex("<pre>(.*)</pre>", RegexOptions.Singleline);
+			Match m = rePre.Match(strRs);
 			strRs = m.Groups[1].ToString();
 			Regex r = new Regex("\n|\r");
 			strRs = r.Replace(strRs, System.Environment.NewLine);
@@ -613,8 +613,8 @@ namespace GarreVik
 
 		private void menuItem6_Click(object sender, System.EventArgs e)
 		{
-			RegInfoForm ninfo = new RegInfoForm();
-			ninfo.Show();
+			RegInfoForm frmRegInfo = new RegInfoForm();
+			frmRegInfo.Show();
 		}
 
 		private void menuItem8_Click(object sender, System.EventArgs e)
