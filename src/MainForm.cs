@@ -602,8 +602,7 @@ namespace GarreVik
 
 		private void MainForm_Load(object sender, System.EventArgs e)
 		{
-			string strRuningPath = Directory.GetCurrentDirectory();
-			_sExtConf = strRuningPath + "\\extconf.txt";
+			_sExtConf = Directory.GetCurrentDirectory() + "\\extconf.txt";
 			if (!File.Exists(_sExtConf))
 			{
 				StreamWriter sw = File.CreateText(_sExtConf);

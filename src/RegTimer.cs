@@ -44,9 +44,7 @@ namespace GarreVik
 			}
 			
 			//read config file to htConfParams
-			FileStream fs;
-			fs = File.OpenRead("RegTimer");
-			StreamReader sr = new StreamReader(fs);
+			StreamReader sr = new StreamReader(File.OpenRead("RegTimer"));
 			strTmp = sr.ReadLine();
 			if(strTmp.Equals("[TimerConf]"))
 			{
@@ -79,9 +77,7 @@ namespace GarreVik
 			}
 
 			//read registration info file to htRegInfo
-			FileStream fsReg;
-			fsReg = File.OpenRead(htConfParams["conf_reginfofile"].ToString());
-			StreamReader srReg = new StreamReader(fsReg);
+			StreamReader srReg = new StreamReader(File.OpenRead(htConfParams["conf_reginfofile"].ToString()));
 			strTmp = srReg.ReadLine();
 			if(strTmp.Equals("[DomainRegInfo]"))
 			{
