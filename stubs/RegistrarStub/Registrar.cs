@@ -124,6 +124,12 @@ namespace RegistrarStub
 			return gb2312.GetString(head.ToArray()).Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
 		}
 
+		private static void WriteAscii(Stream ns, string strText)
+		{
+			byte[] abText = Encoding.ASCII.GetBytes(strText);
+			ns.Write(abText, 0, abText.Length);
+		}
+
 		private void Serve(TcpClient client)
 		{
 			using (client)
@@ -134,7 +140,7 @@ namespace RegistrarStub
 				//https 的请求经代理的 CONNECT 隧道到来：替身以 www.registrar.example 的证书与程序握手
 				if (astrLines != null && astrLines[0].StartsWith("CONNECT "))
 				{
-					ns.Write(Encoding.ASCII.GetBytes("HTTP/1.1 200 Connection established\r\n\r\n"), 0, 39);
+					WriteAscii(ns, "HTTP/1.1 200 Connection established\r\n\r\n");
 					SslStream ssl = new SslStream(ns);
 					ssl.AuthenticateAsServer(certificate);
 					ns = ssl;
@@ -155,7 +161,7 @@ namespace RegistrarStub
 					else if (strName == "content-length")
 						iLength = int.Parse(strValue);
 					else if (strName == "expect" && strValue.ToLower() == "100-continue")
-						ns.Write(Encoding.ASCII.GetBytes("HTTP/1.1 100 Continue\r\n\r\n"), 0, 25);
+						WriteAscii(ns, "HTTP/1.1 100 Continue\r\n\r\n");
 				}
 				byte[] abBody = new byte[iLength];
 				for (int iRead = 0; iRead < iLength; )
@@ -174,7 +180,7 @@ namespace RegistrarStub
 				byte[] abAnswer = gb2312.GetBytes(strAnswer ?? "Not Found");
 				string strHead = "HTTP/1.1 " + (strAnswer == null ? "404 Not Found" : "200 OK") + "\r\n"
 					+ "Content-Type: text/html; charset=gb2312\r\nContent-Length: " + abAnswer.Length + "\r\nConnection: close\r\nProxy-Connection: close\r\n\r\n";
-				ns.Write(Encoding.ASCII.GetBytes(strHead), 0, strHead.Length);
+				WriteAscii(ns, strHead);
 				ns.Write(abAnswer, 0, abAnswer.Length);
 			}
 		}
