@@ -17,10 +17,6 @@ namespace GarreVik
 
         public void checkDomain(Object stateInfo)
         {
-            lock (_frmMain)
-            {
-                _frmMain.iDomainLookupTrNum++;
-            }
             string sUrl = "";
             string sBackCode = "";
             Regex regexSuccess = new Regex("<returncode>200");

@@ -1050,7 +1050,7 @@ namespace GarreVik
 				if (regexErrorInfo.IsMatch(sResponse.Trim()))
 				{
 					string errorMessage = "注册过程中出现未知错误!";
-					if (sResponse.Equals("ERR_LOG"))
+					if (sResponse.Trim().Equals("ERR_LOG"))
 					{
 						errorMessage = "用户登陆失败！";
 					}
@@ -1112,7 +1112,7 @@ namespace GarreVik
 			Regex regexZh = new Regex(@"[\u4e00-\u9fa5]");
 			Regex regexEnBlank = new Regex(@"\b\s\b");
 			Regex regexTelFax = new Regex(@"^[0-9]{10,}$");
-			Regex regexPost = new Regex(@"[0-9]{6}");
+			Regex regexPost = new Regex(@"^[0-9]{6}$");
 			Regex regexMail = new Regex(@"\b[A-Za-z0-9._%-]+@(?:[A-Za-z0-9-]+\.)+[A-Za-z]{2,4}\b");
 			if (!this.chkAgreement.Checked)
 			{
@@ -1267,16 +1267,16 @@ namespace GarreVik
 			string firstLine = "";
 			string[] lineSplit;
 			Hashtable htSetInfo = new Hashtable();
-			StreamReader srText = File.OpenText(sFileName);
+			TextReader srText = new StringReader(File.ReadAllText(sFileName));
 			firstLine=srText.ReadLine();
-			if (firstLine.Equals("[DomainRegInfo]"))
+			if ("[DomainRegInfo]".Equals(firstLine))
 			{
 				while ((line = srText.ReadLine()) != null)
 				{
 					if (!line.Trim().Equals("")) 
 					{
 						lineSplit = line.Split(new char[] {'='}, 2);
-						htSetInfo.Add(lineSplit[0],lineSplit[1]);
+						htSetInfo[lineSplit[0]] = lineSplit.Length > 1 ? lineSplit[1] : "";
 					}
 				}
 				this.txtOwnerCn.Text = htSetInfo["u_copnme_cn"].ToString().Trim();

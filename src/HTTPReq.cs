@@ -34,16 +34,12 @@ namespace GarreVik
 					req.Method = "POST";
 					req.ContentType = "application/x-www-form-urlencoded";
 					req.ContentLength = abData.Length;
-					Stream stReq = req.GetRequestStream();
-					stReq.Write(abData, 0, abData.Length);
-					stReq.Close();
+					using (Stream stReq = req.GetRequestStream())
+						stReq.Write(abData, 0, abData.Length);
 				}
-				HttpWebResponse res = (HttpWebResponse)req.GetResponse();
-				StreamReader sr = new StreamReader(res.GetResponseStream(), enc);
-				string strRs = sr.ReadToEnd();
-				sr.Close();
-				res.Close();
-				return strRs;
+				using (HttpWebResponse res = (HttpWebResponse)req.GetResponse())
+				using (StreamReader sr = new StreamReader(res.GetResponseStream(), enc))
+					return sr.ReadToEnd();
 			}
 			catch (Exception ex)
 			{

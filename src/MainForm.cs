@@ -448,7 +448,7 @@ namespace GarreVik
 			Regex rePre = new Regex("<pre>(.*)</pre>", RegexOptions.Singleline);
 			Match m = rePre.Match(strRs);
 			strRs = m.Groups[1].ToString();
-			Regex r = new Regex("\n|\r");
+			Regex r = new Regex("\r\n|\n|\r");
 			strRs = r.Replace(strRs, System.Environment.NewLine);
 			//窗口的控件只在界面线程上改变
 			if (this.IsHandleCreated)
@@ -464,9 +464,9 @@ namespace GarreVik
 		{
 			if (!txtDomainName.Text.Trim().Equals("")) 
 			{
-				if (!lstDomainName.Items.Contains(txtDomainName.Text))
+				if (!lstDomainName.Items.Contains(txtDomainName.Text.Trim()))
 				{
-					lstDomainName.Items.Add(txtDomainName.Text);
+					lstDomainName.Items.Add(txtDomainName.Text.Trim());
 				}
 				txtDomainName.Text = "";
 				txtDomainName.Focus();
@@ -488,6 +488,7 @@ namespace GarreVik
 					{
 						string strDomain = lstDomainName.Items[i].ToString() + chklstDomainSuffix.CheckedItems[j].ToString();
 						DomainFinder finder = new DomainFinder(strDomain,this);
+						iDomainLookupTrNum++;
 						System.Threading.ThreadPool.QueueUserWorkItem(new System.Threading.WaitCallback(finder.checkDomain));
 					}
 				}

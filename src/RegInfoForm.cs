@@ -476,7 +476,7 @@ namespace GarreVik
 			{
 				string line = "";
 				Hashtable htSetInfo = new Hashtable();
-				StreamReader srText = File.OpenText(openTxtDlg.FileName);
+				TextReader srText = new StringReader(File.ReadAllText(openTxtDlg.FileName));
 				if ("[DomainRegInfo]".Equals(srText.ReadLine()))
 				{
 					while ((line = srText.ReadLine()) != null)

@@ -46,14 +46,14 @@ namespace GarreVik
 			//read config file to htConfParams
 			StreamReader sr = new StreamReader(File.OpenRead("RegTimer"));
 			strTmp = sr.ReadLine();
-			if(strTmp.Equals("[TimerConf]"))
+			if("[TimerConf]".Equals(strTmp))
 			{
 				while((strLine = sr.ReadLine()) != null)
 				{
 					if(!strLine.Trim().Equals(""))
 					{
 						string[] astrTmp = strLine.Split(new char[] {'='}, 2);
-						htConfParams.Add(astrTmp[0], astrTmp[1]);
+						htConfParams[astrTmp[0]] = astrTmp.Length > 1 ? astrTmp[1] : "";
 					}
 				}
 			}
@@ -79,14 +79,14 @@ namespace GarreVik
 			//read registration info file to htRegInfo
 			StreamReader srReg = new StreamReader(File.OpenRead(htConfParams["conf_reginfofile"].ToString()));
 			strTmp = srReg.ReadLine();
-			if(strTmp.Equals("[DomainRegInfo]"))
+			if("[DomainRegInfo]".Equals(strTmp))
 			{
 				while((strLine = srReg.ReadLine()) != null)
 				{
 					if(!strLine.Trim().Equals(""))
 					{
 						string[] astrTmp = strLine.Split(new char[] {'='}, 2);
-						htRegInfo.Add(astrTmp[0], astrTmp[1]);
+						htRegInfo[astrTmp[0]] = astrTmp.Length > 1 ? astrTmp[1] : "";
 					}
 				}
 			}
@@ -158,7 +158,7 @@ namespace GarreVik
 				//check the result
 				if(!reg.IsMatch(strRet.Trim()))
 				{
-					if(htConfParams["conf_failretry"].ToString().Equals("0") || iRetryCnt > Convert.ToInt32(htConfParams["conf_retrycount"].ToString()))
+					if(htConfParams["conf_failretry"].ToString().Equals("0") || iRetryCnt >= Convert.ToInt32(htConfParams["conf_retrycount"].ToString()))
 					{
 						timerCount.Stop();
 						MessageBox.Show("注册信息提交完成，但注册失败！");

@@ -207,10 +207,11 @@ namespace RegistrarStub
 						return Check(Value(form, "area_domain"));
 					case "http://whois.hichina.com/cgi-bin/whois":
 						return Whois(Value(form, "domain"));
+					//价格和注册的应答像网页一样以换行结束
 					case "http://www.registrar.example/dmeregsvc/getprc.asp":
-						return Price(Value(form, "d_dme"), Value(form, "years"));
+						return Price(Value(form, "d_dme"), Value(form, "years")) + "\r\n";
 					case "https://www.registrar.example/dmeregsvc/dmeregsvc.asp":
-						return Register(form);
+						return Register(form) + "\r\n";
 				}
 				return null;
 			}
@@ -258,10 +259,10 @@ namespace RegistrarStub
 			string strRecord = "No match for \"" + strDomain + "\".";
 			if (domains.TryGetValue(strDomain, out rec))
 			{
-				strRecord = "Domain Name: " + strDomain + "\n"
-					+ "Registrant: " + rec.Owner + "\n"
-					+ "Registrant Email: " + rec.Email + "\n"
-					+ "Registration Date: " + rec.Created.ToString("yyyy-MM-dd") + "\n"
+				strRecord = "Domain Name: " + strDomain + "\r\n"
+					+ "Registrant: " + rec.Owner + "\r\n"
+					+ "Registrant Email: " + rec.Email + "\r\n"
+					+ "Registration Date: " + rec.Created.ToString("yyyy-MM-dd") + "\r\n"
 					+ "Expiration Date: " + rec.Created.AddYears(rec.Years).ToString("yyyy-MM-dd");
 			}
 			return "<html>\r\n<head><title>Whois " + strDomain + "</title></head>\r\n<body>\r\n<pre>" + strRecord + "</pre>\r\n</body>\r\n</html>\r\n";

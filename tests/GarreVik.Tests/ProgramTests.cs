@@ -97,6 +97,22 @@ namespace GarreVik.Tests
 				Find<Button>(info, "btnSave").PerformClick();
 				Assert.Equal(File.ReadAllLines(fromReg), File.ReadAllLines(again));
 				Assert.Empty(Messages);
+
+				//a line without "=" is an empty value, a key given twice keeps its last value, an empty file is refused
+				File.AppendAllLines(fromReg, new[] { "u_fax", "u_cty_en=Beijing" });
+				AnswerFileDialog(reg, "openTxtDlg", fromReg);
+				ClickMenu(reg, "域名注册信息", "从文本文件读取");
+				Assert.Equal("", Find<TextBox>(reg, "txtFax").Text);
+				Assert.Equal("Beijing", Find<TextBox>(reg, "txtCityEn").Text);
+				File.WriteAllText(again, "");
+				AnswerFileDialog(reg, "openTxtDlg", again);
+				ClickMenu(reg, "域名注册信息", "从文本文件读取");
+				Assert.Equal(new[] { "信息文件有误！" }, Messages);
+				//a file it fails on is let go all the same
+				File.WriteAllLines(again, new[] { "[DomainRegInfo]" });
+				AnswerFileDialog(reg, "openTxtDlg", again);
+				Assert.ThrowsAny<Exception>(() => ClickMenu(reg, "域名注册信息", "从文本文件读取"));
+				File.AppendAllText(again, "");
 			});
 		}
 
@@ -106,7 +122,9 @@ namespace GarreVik.Tests
 			OnUiThread(() =>
 			{
 				string regInfo = WriteRegistrantFile();
-				ClickMenu(ShowMainForm(), "定时注册", "设置");
+				File.AppendAllLines(regInfo, new[] { "u_fax", "u_cty_en=Beijing" });
+				MainForm main = ShowMainForm();
+				ClickMenu(main, "定时注册", "设置");
 				ConfigTimer conf = WaitForForm<ConfigTimer>();
 				Find<Button>(conf, "btnOK").PerformClick();
 				Assert.Equal(new[] { "请填写要注册的域名！" }, Messages);
@@ -135,6 +153,16 @@ namespace GarreVik.Tests
 				Assert.Single(Messages);
 				Assert.True(RunningTimer.boolIsTimerRunning);
 				Assert.False(conf.Visible);
+
+				//an empty registrant file is refused, and the RegTimer file with it
+				File.WriteAllText(regInfo, "");
+				ClickMenu(main, "定时注册", "设置");
+				conf = WaitForForm<ConfigTimer>();
+				Find<TextBox>(conf, "txtDomainName").Text = "later.com";
+				FillConfigTimer(conf, regInfo, submitTime);
+				Find<Button>(conf, "btnOK").PerformClick();
+				Assert.Equal("信息文件有误！", Messages.Last());
+				Assert.False(File.Exists("RegTimer"));
 			});
 		}
 
@@ -154,7 +182,7 @@ namespace GarreVik.Tests
 					new[] { "txtOwnerCn", "Xinghe", "域名所有者（中文）必需含有中文字符！" },
 					new[] { "txtOwnerEn", "XingheNetwork", "域名所有者（英文）应该含有一个空格！" },
 					new[] { "txtCityEn", "上海", "城市（英文）不能包含中文字符！" },
-					new[] { "txtPostCode", "2000", "邮编格式不正确！" },
+					new[] { "txtPostCode", "2000011", "邮编格式不正确！" },
 					new[] { "txtFax", "+86.02112345678", "电话或传真格式不正确！" },
 					new[] { "txtEmail", "zhang@example", "邮件格式不正确！" },
 				};

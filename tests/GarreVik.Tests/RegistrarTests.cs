@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -36,7 +38,7 @@ namespace GarreVik.Tests
 			{
 				MainForm main = ShowMainForm();
 				Assert.Equal(new[] { "bad_name.cn  参数错误", "bad_name.com  参数错误", "freename.cn  可以注册", "freename.com  可以注册",
-					"taken.cn  可以注册", "taken.com  已被注册" }, Lookup(main, "freename", "taken", "bad_name"));
+					"taken.cn  可以注册", "taken.com  已被注册" }, Lookup(main, "freename", " taken ", "bad_name"));
 				main.lstDomainRs.SelectedItem = "freename.com  可以注册";
 				Raise(main.lstDomainRs, "OnDoubleClick");
 				Assert.Equal("freename.com", Find<TextBox>(WaitForForm<DomainReg>(), "txtDomainName").Text);
@@ -131,6 +133,46 @@ namespace GarreVik.Tests
 				Find<TextBox>(main, "txtWhoisDme").Text = "timed.com";
 				Find<Button>(main, "btnWhoisLookup").PerformClick();
 				WaitFor(() => Find<TextBox>(main, "txtWhoisRs").Text.Contains("Registrant: Xinghe Network & Co (星河网络)"), "the record");
+			});
+		}
+
+		[Fact]
+		public void RegTimerTriesAgainAsOftenAsSetThenGivesUp()
+		{
+			OnUiThread(() =>
+			{
+				string regInfo = WriteRegistrantFile();
+				ClickMenu(ShowMainForm(), "定时注册", "设置");
+				ConfigTimer conf = WaitForForm<ConfigTimer>();
+				Find<TextBox>(conf, "txtDomainName").Text = "later.com";
+				Find<CheckBox>(conf, "chkFailRetry").Checked = true;
+				Find<NumericUpDown>(conf, "numRetryCount").Value = 1;
+				FillConfigTimer(conf, regInfo, DateTime.Now);
+				//in the registrar's place, a listener that counts the tries and closes each at once
+				Registrar.Stop();
+				TcpListener refuser = new TcpListener(IPAddress.Loopback, Registrar.Port);
+				refuser.Start();
+				int tries = 0;
+				new Thread(() =>
+				{
+					try
+					{
+						while (true)
+						{
+							using (refuser.AcceptTcpClient())
+								tries++;
+						}
+					}
+					catch (Exception)
+					{
+						//refuser.Stop()
+					}
+				}) { IsBackground = true }.Start();
+				Find<Button>(conf, "btnOK").PerformClick();
+				WaitForMessage("注册信息提交完成，但注册失败！");
+				refuser.Stop();
+				Assert.Equal(2, tries);
+				Assert.False(File.Exists("RegTimer"));
 			});
 		}
 	}
