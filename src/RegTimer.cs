@@ -118,7 +118,8 @@ namespace GarreVik
 				string strRet="10001";
 
 				string strPrv = htRegInfo["u_prv_txt"].ToString();
-				string[] strPrvs = strPrv.Split('|');
+				//没有选省份时两项都为空
+				string[] strPrvs = (strPrv + "|").Split('|');
 
 				//use regular expersion to check the return messages
 				Regex reg = new Regex(@"^10000");

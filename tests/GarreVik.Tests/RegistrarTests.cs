@@ -142,6 +142,8 @@ namespace GarreVik.Tests
 			OnUiThread(() =>
 			{
 				string regInfo = WriteRegistrantFile();
+				//saved with no province chosen, as RegInfoForm lets it be
+				File.WriteAllLines(regInfo, File.ReadAllLines(regInfo).Select(line => line.StartsWith("u_prv_txt=") ? "u_prv_txt=" : line));
 				ClickMenu(ShowMainForm(), "定时注册", "设置");
 				ConfigTimer conf = WaitForForm<ConfigTimer>();
 				Find<TextBox>(conf, "txtDomainName").Text = "later.com";
