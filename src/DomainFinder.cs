@@ -48,10 +48,7 @@ namespace GarreVik
                     {
                         _frmMain.lstDomainRs.Items.Add(_sCurrDomain + "  查询失败");
                     }
-                    lock (_frmMain)
-                    {
-                        _frmMain.iDomainLookupTrNum--;
-                    }
+                    _frmMain.iDomainLookupTrNum--;
                     if (_frmMain.iDomainLookupTrNum == 0)
                     {
                         _frmMain.btnDomainAdd.Enabled = true;
